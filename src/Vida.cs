@@ -34,6 +34,7 @@ public class Vida : MonoBehaviour {
 	}
 
 	public void Invencivel () {
+		invencivel = true;
 		StopCoroutine("TiraInvencivel");
 		StartCoroutine("TiraInvencivel");
 	}
