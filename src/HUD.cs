@@ -5,7 +5,7 @@ public class HUD : MonoBehaviour {
 
 	public bool pulo;
 	public bool direita;
-	int tutorial;
+	static int tutorial;
 	int howToPlay;
 	string qualFase;
 
@@ -69,6 +69,7 @@ public class HUD : MonoBehaviour {
 		// themselves.
 		if(qualFase != "Tutorial1"){
 			ES2.Save<int>(2, "waterboy.txt?tag=tutorial");
+			tutorial = 2;
 		}
 		GameObject botaoDir = GameObject.Find("DIREITA");
 		iTween.Stop(botaoDir);

@@ -8,6 +8,8 @@ public class Proibido : MonoBehaviour {
 	
 	public float vidaMin = 93;
 	
+	bool cuspindo;
+	
 	void Start () {
 	
 	GetComponent<SpriteRenderer>().enabled = false;
@@ -16,7 +18,7 @@ public class Proibido : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Re-armed on every stay while the player's health is above vidaMin.
+	/// Armed on a stay while the player's health is above vidaMin; re-armed only after it pushes.
 	/// </summary>
 	void OnTriggerStay2D(Collider2D col) {
 	
@@ -24,7 +26,10 @@ public class Proibido : MonoBehaviour {
 		if(col.tag == "Player" && Vida.Instance.vida > vidaMin){
 				
 			player = col.gameObject;
-			StartCoroutine("Cospe");
+			if(!cuspindo){
+				cuspindo = true;
+				StartCoroutine("Cospe");
+			}
 			
 		}
 	
@@ -32,6 +37,7 @@ public class Proibido : MonoBehaviour {
  
   void OnTriggerExit2D(Collider2D col) {
 	StopCoroutine("Cospe");
+	cuspindo = false;
  }
  
  /// <summary>
@@ -40,6 +46,7 @@ public class Proibido : MonoBehaviour {
  IEnumerator Cospe() {
  
  yield return new WaitForSeconds(1);
+ cuspindo = false;
  
  player.GetComponent<Rigidbody2D>().AddForce(transform.up*2.5f,ForceMode2D.Impulse);
  if(!GetComponent<AudioSource>().isPlaying)

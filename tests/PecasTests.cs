@@ -296,10 +296,10 @@ public class PecasTests : Jogo {
 		Cena.Toca(proibido, "OnTriggerExit2D");
 		Host.Run(1.1f);
 		Assert.Equal(0, corpo.velocity.y);
-		Cena.Toca(proibido, "OnTriggerStay2D");
-		Host.Run(0.9f);
+		void Fica (int passos) { for (int i = 0; i < passos; i++) { Cena.Toca(proibido, "OnTriggerStay2D"); Host.Frame(); } }
+		Fica(45);
 		Assert.Equal(0, corpo.velocity.y);
-		Host.Run(0.2f);
+		Fica(10);
 		Assert.Equal(2.5f, corpo.velocity.y);
 	}
 
