@@ -119,7 +119,7 @@ public class BotoesPrompts : MonoBehaviour {
 			
 			// The from/to pair is set to 1→0 before re-enabling and to 0→1 after, so the tween
 			// restarts with the first pair and the prompt background keeps 0→1 for its next show.
-			TweenAlpha tweenAlpha = fundoPrompt.GetComponent("TweenAlpha") as TweenAlpha;
+			TweenAlpha tweenAlpha = fundoPrompt.GetComponent<TweenAlpha>();
 			tweenAlpha.enabled = false;
 			tweenAlpha.from = 1;
 			tweenAlpha.to = 0;
@@ -157,7 +157,7 @@ public class BotoesPrompts : MonoBehaviour {
 
 			fundoPrompt.transform.localScale = new Vector3(0f, 0f, 1f);
 			
-			TweenAlpha tweenAlpha = fundoPrompt.GetComponent("TweenAlpha") as TweenAlpha;
+			TweenAlpha tweenAlpha = fundoPrompt.GetComponent<TweenAlpha>();
 			tweenAlpha.enabled = false;
 			tweenAlpha.from = 1;
 			tweenAlpha.to = 0;
