@@ -24,9 +24,6 @@ public class Bomba : MonoBehaviour {
 			GetComponent<Rigidbody2D>().isKinematic = false;
 			GetComponent<AudioSource>().Play();
 			armado = true;
-			Vector3 diff = col.transform.position - transform.position;
-			float magnitude = diff.magnitude;
-			Vector3 dir = diff / magnitude;
 
 			Hashtable hash = new Hashtable();
 			hash.Add("from", Color.white);
